@@ -8,6 +8,7 @@ public class Site
     private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Url) };
     public string Html;
     public Dictionary<string, string> Form = new Dictionary<string, string>();
+    private readonly Dictionary<string, string> checkBoxValues = new Dictionary<string, string>();
 
     public static Site Open(string user = "admin")
     {
@@ -30,11 +31,26 @@ public class Site
         return this;
     }
 
+    public List<Dictionary<string, string>> Generate(string fromDate, string toDate)
+    {
+        Form["dtp_FromDate"] = fromDate;
+        Form["dtp_ToDate"] = toDate;
+        Post("btn_Generate");
+        List<string[]> rows = Regex.Matches(Get("/Reports/ReportViewer.aspx"), "<tr>(.*?)</tr>", RegexOptions.Singleline)
+            .Select(row => Regex.Matches(row.Value, "<t[hd][^>]*>(.*?)</t[hd]>").Select(cell => WebUtility.HtmlDecode(cell.Groups[1].Value).Trim('\u00a0')).ToArray()).ToList();
+        return rows.Skip(1).Select(row => rows[0].Zip(row).ToDictionary(cell => cell.First, cell => cell.Second)).ToList();
+    }
+
+    public static void Sql(string sql)
+    {
+        System.Diagnostics.Process.Start("sqlite3", new[] { Environment.GetEnvironmentVariable("ETM_DB"), sql }).WaitForExit();
+    }
+
     public void Check(string name, bool isChecked)
     {
         if (isChecked)
         {
-            Form[name] = "on";
+            Form[name] = checkBoxValues[name];
         }
         else
         {
@@ -50,9 +66,13 @@ public class Site
         {
             Dictionary<string, string> attributes = Regex.Matches(input.Value, "([\\w$]+)=\"([^\"]*)\"").ToDictionary(a => a.Groups[1].Value, a => WebUtility.HtmlDecode(a.Groups[2].Value));
             string type = attributes.GetValueOrDefault("type", "text");
+            if (type == "checkbox")
+            {
+                checkBoxValues[attributes["name"]] = attributes.GetValueOrDefault("value", "on");
+            }
             if (attributes.ContainsKey("name") && !attributes.ContainsKey("disabled") && type != "submit" && (type != "checkbox" || attributes.ContainsKey("checked")))
             {
-                Form[attributes["name"]] = attributes.GetValueOrDefault("value", "on");
+                Form[attributes["name"]] = attributes.GetValueOrDefault("value", type == "checkbox" ? "on" : "");
             }
         }
         foreach (Match select in Regex.Matches(html, "<select name=\"([^\"]+)\".*?</select>", RegexOptions.Singleline))

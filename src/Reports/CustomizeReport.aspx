@@ -62,7 +62,7 @@
                 <td><telerik:RadListBox ID="lst_Department" runat="server" OnSelectedIndexChanged="lst_Department_OnSelectedIndexChanged" /></td>
             </tr>
         </table>
-        <asp:Button ID="btn_Generate" runat="server" Text="Generate" />
+        <asp:Button ID="btn_Generate" runat="server" Text="Generate" OnClick="btn_Generate_Click" />
         <asp:Label ID="lbl_Message" runat="server" ForeColor="Red" />
         <telerik:RadProgressArea ID="RadProgressArea1" runat="server" />
         <telerik:RadWindow ID="MonthlyDialog" runat="server">

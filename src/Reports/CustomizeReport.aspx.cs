@@ -105,6 +105,22 @@ public partial class Reports_CustomizeReport : System.Web.UI.Page
         }
     }
 
+    protected void btn_Generate_Click(object sender, EventArgs e)
+    {
+        NullifiedGlobalReportParameters();
+        string[] array_EmployeesIdsDepartmentIds = GetEmployeesIdsDepartmentIds();
+        if (array_EmployeesIdsDepartmentIds[0] == "")
+        {
+            MessageBox("No employee found for the selected filter");
+            return;
+        }
+        CalculateAttendance(array_EmployeesIdsDepartmentIds);
+        GlobalReportViewerClass.ReportDataSource1 = LoadDailyAttendanceDatatable("AttendanceLogs.EmployeeId IN (" + array_EmployeesIdsDepartmentIds[0] + ")");
+        GlobalReportViewerClass.objReportParameterList = dg_SelectedFields.SelectedItems.Select(item => new KeyValuePair<string, string>(item["ReportValue"].Text, item["ReportHeader"].Text)).ToList();
+        GlobalReportViewerClass.objReportParameter = new string[] { drp_Group1.Text, drp_Group2.Text };
+        OpenWindow();
+    }
+
     #endregion Control Events
 
     private void NullifiedGlobalReportParameters()
