@@ -56,7 +56,7 @@ public class CustomizeReportTests
         site.Form["btn_Close"] = "Close";
         site.Post();
         Assert.Contains("$find(\"MonthlyDialog\").close();", site.Html);
-        Assert.Contains("Sys.Application.addComponent({get_id:function(){return 'MonthlyDialog';}", site.Html);
+        Assert.Contains("w.set_id('MonthlyDialog');", site.Html);
         Assert.Equal(12, SelectedFields(site.Html).Count);
     }
 }

@@ -67,8 +67,8 @@ namespace Telerik.Web.UI
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
-            string script = "Sys.Application.addComponent({get_id:function(){return '" + ClientID + "';},close:function(){$get('"
-                + ClientID + "').style.display='none';},dispose:function(){}});";
+            string script = "var w = new Sys.Component(); w.set_id('" + ClientID + "'); w.close = function () { $get('" + ClientID
+                + "').style.display = 'none'; }; Sys.Application.addComponent(w);";
             ScriptManager.RegisterStartupScript(this, typeof(RadWindow), ClientID, script, true);
         }
     }
