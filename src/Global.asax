@@ -9,7 +9,6 @@
         DataRow dr = DBHelper.GetDataTable("SELECT * FROM SystemUsers WHERE UserName = @p0", Request.QueryString["user"] ?? "admin").Rows[0];
         Session["objSystemUser"] = new SystemUser
         {
-            UserName = dr["UserName"].ToString(),
             IsAdmin = Convert.ToBoolean(dr["IsAdmin"]),
             strCompanyIds = dr["CompanyIds"].ToString(),
             DepartmentIds = dr["DepartmentIds"].ToString(),

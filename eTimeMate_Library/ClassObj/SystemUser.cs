@@ -2,7 +2,6 @@ namespace eTimeMate_Library.ClassObj
 {
     public class SystemUser
     {
-        public string UserName { get; set; }
         public bool IsAdmin { get; set; }
         public string strCompanyIds { get; set; }
         public string DepartmentIds { get; set; }

@@ -37,7 +37,6 @@ namespace Telerik.Web.UI
 
         public bool Checked { get { return item.Selected; } }
         public string Value { get { return item.Value; } }
-        public string Text { get { return item.Text; } }
     }
 
     [ParseChildren(true)]
