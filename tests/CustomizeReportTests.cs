@@ -96,6 +96,8 @@ public class GenerateTests
             new[] { "In", "Out", "Work Duration", "Late By", "Early By", "Total Duration", "Status" }.Select(field => Day(rows, "101", "03-Nov-2026")[field]));
         Assert.Equal("00:30", Day(rows, "101", "04-Nov-2026")["Early By"]);
         Assert.Equal(new[] { "Absent", "Leave", "Present", "Weekly Off" }, new[] { "05", "06", "07", "08" }.Select(day => Day(rows, "101", day + "-Nov-2026")["Status"]));
+        Filtered("manager", "101", true).Generate("2026-11-02", "2026-11-02");
+        Assert.Contains("<td>103</td>", site.Get("/Reports/ReportViewer.aspx"));
     }
 
     [Fact]
