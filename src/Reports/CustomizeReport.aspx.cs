@@ -95,10 +95,10 @@ public partial class Reports_CustomizeReport : System.Web.UI.Page
         if (e.Item is GridDataItem)
         {
             GridDataItem item = e.Item as GridDataItem;
-            CheckBox chkbox = (CheckBox)(((GridEditableItem)(item))["chk_SelectField"].Controls[0]);
+            CheckBox chkbox = (CheckBox)item["chk_SelectField"].Controls[0];
             if (chkbox.Checked)
             {
-                CheckBox chkbox2 = (CheckBox)(((GridEditableItem)(item))["chk_Check"].Controls[0]);
+                CheckBox chkbox2 = (CheckBox)item["chk_Check"].Controls[0];
                 chkbox2.Checked = true;
                 item.Selected = true;
             }
@@ -154,9 +154,7 @@ public partial class Reports_CustomizeReport : System.Web.UI.Page
         Attendance.DailyAttendanceDataTable dt_Attendance = new Attendance.DailyAttendanceDataTable();
 
             eTimeMate_Library.Data_Access_Layler.DataGridDAL data_dal = new eTimeMate_Library.Data_Access_Layler.DataGridDAL();
-            DataTable dt_records = new System.Data.DataTable();
-
-            dt_records = data_dal.getDataGridRecords("AttendanceLogs", Attendancelogs_filterExpression, dtp_FromDate.SelectedDate.Value.ToString("yyyy-MM-dd"), dtp_ToDate.SelectedDate.Value.ToString("yyyy-MM-dd"), "");
+            DataTable dt_records = data_dal.getDataGridRecords("AttendanceLogs", Attendancelogs_filterExpression, dtp_FromDate.SelectedDate.Value.ToString("yyyy-MM-dd"), dtp_ToDate.SelectedDate.Value.ToString("yyyy-MM-dd"), "");
 
             double count = 0;
 
@@ -265,8 +263,7 @@ public partial class Reports_CustomizeReport : System.Web.UI.Page
                 dr_attendance.BeginTime = dr["BeginTime"].ToString();
                 dr_attendance.EndTime = dr["EndTime"].ToString();
                 dr_attendance.AttStatus = dr["AttStatus"].ToString();
-                string statuscode = dr["StatusCode"].ToString();
-                dr_attendance.StatusCode = statuscode;
+                dr_attendance.StatusCode = dr["StatusCode"].ToString();
                 dr_attendance.P1Status = dr["P1Status"].ToString();
                 dr_attendance.P2Status = dr["P2Status"].ToString();
                 dr_attendance.P3Status = dr["P3Status"].ToString();
@@ -298,7 +295,7 @@ public partial class Reports_CustomizeReport : System.Web.UI.Page
                 #region Progress Bar Client Side Values
 
                 count++;
-                int value = (int)((count / (double)dt_records.Rows.Count) * 100);
+                int value = (int)((count / dt_records.Rows.Count) * 100);
 
                 progress.SecondaryPercent = value;
                 progress.CurrentOperationText = "Collecting Report Data.." + value.ToString() + " %";
